@@ -1,0 +1,7 @@
+namespace X_ArabicMusnad
+{
+    public interface IFileHelper
+    {
+        string GetLocalFilePath(string filename);
+    }
+}
