@@ -74,6 +74,17 @@ namespace X_ArabicMusnad
                     }
                 }
             }
+            if (Current.Properties.ContainsKey("H_arabic"))
+            {
+                // These keys must match the ones written in OnSleep, or the saved text and hint
+                // state are lost between runs.
+                P_Convert._arabic = Current.Properties["H_arabic"].ToString();
+            }
+            if (Current.Properties.ContainsKey("ShowHint"))
+            {
+                // The cast holds only while OnSleep stores a bool under this key.
+                P_Convert._showHint = (bool)Current.Properties["ShowHint"];
+            }
         }
         protected override async void OnSleep()
         {
@@ -89,6 +100,8 @@ namespace X_ArabicMusnad
             // Only learned letters are written, so a letter missing from the list is read back as
             // not learned.
             Current.Properties["done"] = JsonConvert.SerializeObject(allDone);
+            Current.Properties["H_arabic"] = P_Convert._arabic;
+            Current.Properties["ShowHint"] = P_Convert._showHint;
             await Current.SavePropertiesAsync();
         }
 
@@ -97,11 +110,15 @@ namespace X_ArabicMusnad
         }
 
 
+        /// <summary>
+        /// Returns the key itself when the resource has no entry, so a missing key shows as its own
+        /// name instead of null.
+        /// </summary>
         public static string GetResxText(string text)
         {
             // Reference to the text of the select language
             var resource = new ResourceManager(typeof(MyResources));
-            return resource.GetString(text, new CultureInfo(_currentLanguage));
+            return resource.GetString(text, new CultureInfo(_currentLanguage)) ?? text;
         }
     }
 }

@@ -125,7 +125,7 @@ namespace X_ArabicMusnad
                     // Save
                     string jsonString = XStorage.SerializeJson(Edit_arabic.Text ?? "");
                     // A null editor text is saved as an empty string.
-                    XStorage.WriteStorageFile(jsonString, "arabicConvertText.jsn");
+                    XStorage.WriteStorageFile<string>(jsonString, "arabicConvertText.jsn");
                     break;
                 case "↪":
                     // Read Json

@@ -55,7 +55,6 @@ namespace X_ArabicMusnad
             BelegKeyboard();
             Lbl_input.Text = _oldCharText;
             Lbl_latein.Text = _lateinText;
-            BindingContext = this;
 
             // Arabic transliteration reads right to left and is shown a little larger.
             if (App._currentLanguage != "ar")
@@ -313,7 +312,7 @@ namespace X_ArabicMusnad
 
         async void Btn_help_Clicked(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new P_Help { BindingContext = new { appName = resourceManager.GetString("appName", ci), helpHeader = resourceManager.GetString("helpUsePad", ci), flowDirection = resourceManager.GetString("flowDirection", ci), helpText = resourceManager.GetString("helpUsePadText", ci) } });
+            await Navigation.PushAsync(new P_Help { BindingContext = new { title = resourceManager.GetString("appName", ci), head = resourceManager.GetString("helpUsePad", ci), flowdirection = resourceManager.GetString("flowDirection", ci), text = resourceManager.GetString("helpUsePadText", ci) } });
         }
 
         async void Btn_share_Clicked(object sender, EventArgs e)
