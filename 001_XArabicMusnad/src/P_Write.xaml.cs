@@ -174,7 +174,7 @@ namespace X_ArabicMusnad
                 case "⌫":
                     if (string.IsNullOrEmpty(_oldCharText) || _oldCharText.Length < 2)
                     {
-                        await DisplayAlert("", resourceManager.GetString("deleteCharHint", ci), resourceManager.GetString("ok"));
+                        await DisplayAlert("", resourceManager.GetString("deleteCharHint", ci), resourceManager.GetString("ok", ci));
                     }
                     else
                     {
