@@ -5,7 +5,8 @@ namespace X_ArabicMusnad.Tests
 {
     public class AlphabetTests
     {
-        static int Letters(string screen) => Regex.Matches(screen, "^\uD802[\uDE60-\uDE7C]$", RegexOptions.Multiline).Count;
+        /// <summary>How many lines show a Musnad letter alone: one a tile, and one for the details.</summary>
+        internal static int Letters(string screen) => Regex.Matches(screen, "^\uD802[\uDE60-\uDE7C]$", RegexOptions.Multiline).Count;
 
         [Fact]
         public void Alphabet_TapShowsDetailsFoldsTilesAndOverviewShowsThem()

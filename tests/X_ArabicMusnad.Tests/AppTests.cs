@@ -1,5 +1,3 @@
-using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace X_ArabicMusnad.Tests
@@ -17,7 +15,7 @@ namespace X_ArabicMusnad.Tests
             Assert.StartsWith("=== Ra-Ha-Ma ===\ntoolbar: [Umwandeln] [Schreiben] [Alphabet] [Zahlen] [Anordnung] [Info] [Einstellungen] [Über]", screens[0]);
             Assert.Contains("Willkommen\nSeien Sie gegrüßt.", screens[0]);
             // One tile a letter: the Musnad letter on a line of its own, then its Arabic letter and name.
-            Assert.Equal(29, Regex.Matches(screens[1], "^\uD802[\uDE60-\uDE7C]$", RegexOptions.Multiline).Count);
+            Assert.Equal(29, AlphabetTests.Letters(screens[1]));
             Assert.Contains("𐩠\nه\nHe\n𐩡\nل\nLamedh", screens[1]);
         }
 
