@@ -90,7 +90,7 @@ namespace X_ArabicMusnad
         {
             // save letters
             List<string> allDone = new List<string>();
-            foreach (Letter l in _alphabet)
+            foreach (Letter l in _alphabet ?? new List<Letter>())
             {
                 if (l.learned)
                 {
@@ -98,8 +98,8 @@ namespace X_ArabicMusnad
                 }
             }
             // Only learned letters are written, so a letter missing from the list is read back as
-            // not learned.
-            Current.Properties["done"] = JsonConvert.SerializeObject(allDone);
+            // not learned; while the letters are not loaded, the saved list stays.
+            if (_alphabet != null) Current.Properties["done"] = JsonConvert.SerializeObject(allDone);
             Current.Properties["H_arabic"] = P_Convert._arabic;
             Current.Properties["ShowHint"] = P_Convert._showHint;
             await Current.SavePropertiesAsync();

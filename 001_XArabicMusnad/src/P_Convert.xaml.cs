@@ -119,7 +119,7 @@ namespace X_ArabicMusnad
             // the chosen label selects the case below.
             var localStorage = await DisplayActionSheet(App.GetResxText("localStorageMessage"), "cancel", null, new string[] { options[0], options[1], options[2] });
 
-            switch (localStorage.ToString().Substring(0, 1) )
+            switch (localStorage?.ToString().Substring(0, 1) )
             {
                 case "↩":
                     // Save
@@ -129,7 +129,7 @@ namespace X_ArabicMusnad
                     break;
                 case "↪":
                     // Read Json
-                    string textArabic = GetJSON("arabicConvertText.jsn").Result;
+                    string textArabic = await GetJSON("arabicConvertText.jsn");
                     if (string.IsNullOrEmpty(textArabic))
                     {
                         await DisplayAlert(App.GetResxText("warning"), App.GetResxText("noData"), App.GetResxText("ok"));
@@ -142,7 +142,7 @@ namespace X_ArabicMusnad
                     break;
                 case "↬":
                     // Load
-                    string textArabicNew = GetJSON("arabicConvertText.jsn").Result;
+                    string textArabicNew = await GetJSON("arabicConvertText.jsn");
                     if (string.IsNullOrEmpty(textArabicNew))
                     {
                         await DisplayAlert(App.GetResxText("warning"), App.GetResxText("noData"), App.GetResxText("ok"));

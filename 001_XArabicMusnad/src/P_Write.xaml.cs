@@ -263,8 +263,8 @@ namespace X_ArabicMusnad
             // begin with the arrow that the switch below tests.
             var res = await this.DisplayActionSheet(App.GetResxText("localStorageMessage"), "cancel", null, items[0], items[1]);
 
-            // Only the first char of the choice is checked, so "cancel" matches no case.
-            switch (res[0].ToString())
+            // Only the first char of the choice is checked, so "cancel", or no choice (null), matches no case.
+            switch (res?[0].ToString())
             {
                 // Lokale Datei anlegen bzw. überschreiben ...
                 case "↩":

@@ -21,9 +21,10 @@ namespace X_ArabicMusnad
 
         void SetLetter()
         {
+            MessagingCenter.Unsubscribe<P_Alphabet, Letter>(this, "NewLetter");
             MessagingCenter.Subscribe<P_Alphabet, Letter>(this, "NewLetter", (sender, arg) =>
             {
-                p_SelectedLetter = arg;
+                selectedLetter = arg;
             });
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs("selectedLetter"));
         }

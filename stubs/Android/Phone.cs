@@ -55,6 +55,15 @@ namespace X_ArabicMusnad.Droid
                     Platform.Dialogs.RemoveAt(0);
                     sheet.SetResult(button);
                     break;
+                // Android's back button closes a dialog with no choice.
+                case AlertArguments alert when button == "back":
+                    Platform.Dialogs.RemoveAt(0);
+                    alert.SetResult(false);
+                    break;
+                case ActionSheetArguments sheet when button == "back":
+                    Platform.Dialogs.RemoveAt(0);
+                    sheet.SetResult(null);
+                    break;
                 default:
                     Console.WriteLine($"! the dialog has no button '{button}'");
                     break;

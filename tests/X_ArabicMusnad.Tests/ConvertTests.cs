@@ -48,13 +48,15 @@ namespace X_ArabicMusnad.Tests
             using var phone = new Phone();
             string[] screens = phone.Run("press Convert", "OK", "press Load/Save", "↪ Open", "OK", "press Load/Save", "↬ Append", "OK",
                 "type Edit_arabic بيت", "press Load/Save", "↩ Save", "type Edit_arabic باب", "press Load/Save", "cancel",
-                "press Load/Save", "↬ Append");
+                "press Load/Save", "↬ Append", "press Load/Save", "back");
 
             Assert.Contains("--- alert: Warning\nNo data available.\n<OK>", screens[4]);
             Assert.Contains("--- alert: Warning\nNo data available.\n<OK>", screens[7]);
             Assert.Contains("Edit_arabic: باب\n", screens[14]);
             Assert.Contains("Edit_arabic: باب\nبيت\n", screens[16]);
             Assert.Contains("Edit_musnad: 𐩨𐩱𐩨\n𐩨𐩺𐩩\n", screens[16]);
+            // Back closes the sheet with no choice: the text stays.
+            Assert.Contains("Edit_arabic: باب\nبيت\n", screens[18]);
         }
 
         [Fact]

@@ -49,13 +49,15 @@ namespace X_ArabicMusnad.Tests
         {
             using var phone = new Phone();
             string[] screens = phone.Run("press Write", "tap H", "press Load/Save", "↪ Open", "tap L", "press Load/Save", "↩ Save",
-                "tap ❌", "OK", "press Load/Save", "↪ Open");
+                "tap ❌", "OK", "press Load/Save", "↪ Open", "press Load/Save", "back");
 
             Assert.Contains("--- action sheet: Load/Store values from Phone-Storage\n<↩ Save> <↪ Open> <cancel>", screens[3]);
             // Nothing saved yet: the text stays.
             Assert.Contains("Arabic Musnad\n𐩠\n[H]\n", screens[4]);
             Assert.Contains("Arabic Musnad\n[𐩳]", screens[9]);
             Assert.Contains("Arabic Musnad\n𐩠𐩡\n[H][L]\n", screens[11]);
+            // Back closes the sheet with no choice: the text stays.
+            Assert.Contains("Arabic Musnad\n𐩠𐩡\n[H][L]\n", screens[13]);
         }
 
         [Fact]
