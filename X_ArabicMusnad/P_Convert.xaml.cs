@@ -119,7 +119,7 @@ namespace X_ArabicMusnad
             // the chosen label selects the case below.
             var localStorage = await DisplayActionSheet(App.GetResxText("localStorageMessage"), "cancel", null, new string[] { options[0], options[1], options[2] });
 
-            switch (localStorage?.ToString().Substring(0, 1) )
+            switch (localStorage?.Substring(0, 1))
             {
                 case "↩":
                     // Save

@@ -161,7 +161,7 @@ namespace X_ArabicMusnad
         #region III. Klick-Event-Handler Tastatur
         async void X_Clicked(object sender, EventArgs e)
         {
-            string key = (sender as Button).ClassId.ToString();
+            string key = (sender as Button).ClassId;
 
             switch (key)
             {

@@ -12,11 +12,9 @@ namespace X_ArabicMusnad
         {
             // Decomposing to FormD splits accents into separate marks, which are dropped before
             // recomposing, e.g. "é" becomes "e".
-            string result = string.Concat(
+            return string.Concat(
                 text.Normalize(NormalizationForm.FormD).Where(ch => CharUnicodeInfo.GetUnicodeCategory(ch) != UnicodeCategory.NonSpacingMark)
             ).Normalize(NormalizationForm.FormC);
-
-            return result;
         }
         internal static string GetArabicNummbers(string text)
         {

@@ -29,11 +29,11 @@ namespace X_ArabicMusnad
                     return Task.FromResult((T)serial.Deserialize(sr));
                 }
             }
-            catch (Exception error)
+            catch (Exception)
             {
                 // Any read or parse failure yields default(T), so callers must check for null
                 // rather than catch.
-                return Task.FromResult((T)default(T));
+                return Task.FromResult(default(T));
             }
         }
 
@@ -44,7 +44,7 @@ namespace X_ArabicMusnad
                 var backFilename = DependencyService.Get<IFileHelper>().GetLocalFilePath(localFilename);
                 return Task.FromResult(File.ReadAllText(backFilename));
             }
-            catch (Exception error)
+            catch (Exception)
             {
                 // On a missing or unreadable file this marker string is returned instead of
                 // throwing; callers compare against it.
@@ -70,10 +70,10 @@ namespace X_ArabicMusnad
                     return Task.FromResult((T)serial.Deserialize(sr));
                 }
             }
-            catch (Exception error)
+            catch (Exception)
             {
                 // Malformed XML also yields default(T) instead of an exception.
-                return Task.FromResult((T)default(T));
+                return Task.FromResult(default(T));
             }
         }
         internal static Task SerializeXML<T>(string file, T content)
